@@ -47,7 +47,7 @@ public class JobTests
 	[Fact]
 	public void StartUpZeroesCountersKeepsScreenAwakeAndLoadsMainMenu()
 	{
-		Start("Loading", "CBGameOver", 2, "New", 1);
+		Start("Loading", "LevelCB", 1, "CBGameOver", 2, "ACGameOver", 1, "AdColony", 1, "New", 1);
 		foreach (string key in new[] { "LevelCB", "CBGameOver", "ACGameOver", "AdColony", "New" })
 			Assert.Equal(0, Pref(key));
 		Assert.Equal(-1, Screen.sleepTimeout);
@@ -305,8 +305,9 @@ public class JobTests
 		Assert.Equal(0.5f, worm.transform.localPosition.y);
 		Do("collide Jaws Worm1", "call AttackMoment", "wait 1.1");
 		Vector3 dead = worm.transform.position;
-		Do("wait 10");
+		Do("wait 31");
 		Assert.Equal(dead, worm.transform.position);
+		Assert.False(sound.enabled);
 	}
 
 	[Fact]
