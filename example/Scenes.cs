@@ -265,7 +265,7 @@ public static class Scenes
 		menu.AddComponent<SceneAndURLLoader>();
 		Obj("PauseMenu", menu.transform).AddComponent<PauseMenu>();
 		Obj("MenuSceneLoader").AddComponent<MenuSceneLoader>().menuUI = menu;
-		GameObject ground = Obj("Ground", null, true, 50f, 50f);
+		GameObject ground = Obj("Ground");
 		ground.transform.localPosition = new Vector3(50f, 50f, 10f);
 		ground.transform.localScale = new Vector3(100f, 100f, 1f);
 		ground.AddComponent<Collider>();
