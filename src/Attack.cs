@@ -202,8 +202,8 @@ public class Attack : MonoBehaviour
 
 	void OnCollisionEnter (Collision col)
 	{
-		// The prey must have a parent; only that parent's tag decides whether this is prey.
-		if (col.gameObject.transform.parent.tag == "PreyGround") {
+		// Only the parent's tag decides whether this is prey; a root-level object has no parent and is not.
+		if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.tag == "PreyGround") {
 			transform.LookAt (col.gameObject.transform);
 			tempCol = col.gameObject; 
 			// Facing, the attack trigger and tempCol run for every PreyGround child, including

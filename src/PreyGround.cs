@@ -29,8 +29,8 @@ public class PreyGround : MonoBehaviour
 	void OnAnimatorMove () 
 	{
 		// This replaces root motion. Each frame it moves the animator's Speed times the frame time
-		// along world +Z.
-		transform.Translate (Vector3.forward * Time.deltaTime * anim.GetFloat ("Speed"), Space.World);
+		// along the prey's own heading.
+		transform.Translate (Vector3.forward * Time.deltaTime * anim.GetFloat ("Speed"), Space.Self);
 	}
 
 	public void Die() 
@@ -48,8 +48,8 @@ public class PreyGround : MonoBehaviour
 
 	void OnCollisionStay(Collision col)
 	{
-		if(col.gameObject.transform.parent.tag == "PreyGround" || col.gameObject.tag == "Waldfl" 
-			|| col.gameObject.transform.parent.tag == "Useless" || col.gameObject.name == "Snakdfde")
+		if((col.gameObject.transform.parent != null && col.gameObject.transform.parent.tag == "PreyGround") || col.gameObject.tag == "Waldfl" 
+			|| (col.gameObject.transform.parent != null && col.gameObject.transform.parent.tag == "Useless") || col.gameObject.name == "Snakdfde")
 		{
 			Rotate ();
 			transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, 

@@ -213,8 +213,9 @@ public class JobTests
 		Do("call Ok", "enter Snake Squirrel1", "collide Jaws Squirrel1");
 		Assert.Equal(("30", "30", "1"), (Text("Score"), Text("Hit"), Text("Count")));
 		Assert.Equal("Useless", Find("Squirrel1").tag);
-		Do("collide Jaws Squirrel1");
+		Do("collide Jaws Squirrel1", "collide Jaws Arena");
 		Assert.Equal("30", Text("Score"));
+		Assert.DoesNotContain("Exception", log.ToString());
 		Do("call AttackMoment");
 		Assert.Equal("WareHouse", At("Squirrel1").parent.gameObject.name);
 		Do("wait 1.1");
@@ -284,8 +285,10 @@ public class JobTests
 		GameObject worm = Find("Worm1");
 		AudioSource sound = worm.GetComponent<AudioSource>();
 		Vector3 start = worm.transform.position;
+		double facing = worm.transform.localEulerAngles.y * Math.PI / 180.0;
 		Do("wait 1");
-		Assert.NotEqual(start, worm.transform.position);
+		Assert.Equal(start.x + Math.Sin(facing), worm.transform.position.x, 3);
+		Assert.Equal(start.z + Math.Cos(facing), worm.transform.position.z, 3);
 		for (int i = 0; i < 1000 && sound.enabled; i++)
 			Do("wait 0.03");
 		Assert.False(sound.enabled);
@@ -294,6 +297,8 @@ public class JobTests
 		Do("wait 0.2");
 		Assert.True(sound.enabled);
 		float heading = worm.transform.localEulerAngles.y;
+		Do("stay Worm1 Arena");
+		Assert.DoesNotContain("Exception", log.ToString());
 		Do("stay Worm1 Snail1");
 		Assert.Equal((heading + 20f) % 360f, worm.transform.localEulerAngles.y, 3);
 		for (int i = 1; i <= 4; i++)
