@@ -12,10 +12,6 @@ public class CNTouchpad : CNAbstractController
 	[HideInInspector]
 	bool _isAlwaysNormalized = true;
 
-	public CNTouchpad ()
-	{
-	}
-
 
 				#region Managed fields
 

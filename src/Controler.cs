@@ -52,11 +52,6 @@ public class Controler : MonoBehaviour
 		AdmobAd.Instance().LoadInterstitialAd(true);
 		GameObject.Find("Main Camera").GetComponent<Camera>().farClipPlane = 5000f;
 	}
-
-
-	public Controler()
-	{
-	}
 	
 	private void Start()
 	{

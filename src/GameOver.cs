@@ -29,11 +29,6 @@ public class GameOver : MonoBehaviour
 		AdmobAd.Instance().LoadInterstitialAd(true);
 	}
 	
-	
-	public GameOver()
-	{
-	}
-	
 	private void Start()
 	{
 		GoogleAnalytics.instance.LogScreen (Application.loadedLevelName);
