@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/jobs.md, then the rules the jobs rest on. Each starts from
+/// <summary>One test for each job the game offers, then the rules the jobs rest on. Each starts from
 /// cleared prefs and a fresh scene the example builds, and is driven as its commands drive it.</summary>
 public class JobTests
 {
