@@ -40,7 +40,7 @@ public class Controler : MonoBehaviour
 
 	private int itration;
 
-	private AudioSource adu;
+	private AudioSource aud;
 
 	private GameObject muzzlePosition;
 
@@ -66,7 +66,7 @@ public class Controler : MonoBehaviour
 		PlayerPrefs.SetFloat("xaxis", 0f);
 		PlayerPrefs.SetFloat("yaxis", 0f);
 		this.anim = base.GetComponent<Animator>();
-		this.adu = base.gameObject.AddComponent<AudioSource>();
+		this.aud = base.gameObject.AddComponent<AudioSource>();
 		// Spawn point is random within x -30..30 and z -50..40. A wall hit uses the same range to
 		// respawn.
 		base.transform.localPosition = new Vector3(Random.Range(-30f, 30f), 0.1f, Random.Range(-50f, 40f));
@@ -185,11 +185,11 @@ public class Controler : MonoBehaviour
 	{
 		base.transform.GetChild(0).transform.GetChild(1).transform.GetChild(0).GetComponent<Attack>().tempCol.GetComponent<PreyGround>().Die();
 
-		this.adu.PlayOneShot(bite);
+		this.aud.PlayOneShot(bite);
 	}
 	public void ScrolingMoment()
 	{		
-		this.adu.PlayOneShot(moveS);
+		this.aud.PlayOneShot(moveS);
 	}
 	
 	private void OnCollisionEnter(Collision col)
@@ -298,7 +298,7 @@ AdmobAd.Instance().LoadInterstitialAd(false);
 	}
 
 	private void ClickSound(){
-		adu.PlayOneShot (click);
+		aud.PlayOneShot (click);
 	}
 
 }
